@@ -63,7 +63,7 @@ namespace UnityEngine
         /// <summary>min to max, max excluded.</summary>
         public static int Range(int min, int max) => random.Next(min, max);
 
-        /// <summary>min to max, both included.</summary>
+        /// <summary>min to max.</summary>
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
