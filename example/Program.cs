@@ -44,10 +44,7 @@ while ((line = Console.ReadLine()) != null)
             Console.WriteLine($"not a number of seconds: {words[1]}");
             continue;
         }
-        for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++)
-        {
-            Engine.Frame();
-        }
+        Engine.Play(seconds);
         Console.WriteLine(Screen());
     }
     else

@@ -21,13 +21,7 @@ public abstract class SceneTest
         SampleScene.Load();
     }
 
-    protected static void Play(float seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++)
-        {
-            Engine.Frame();
-        }
-    }
+    protected static void Play(float seconds) => Engine.Play(seconds);
 
     protected static void Hold(params KeyCode[] keys)
     {

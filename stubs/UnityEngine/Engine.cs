@@ -115,6 +115,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Plays that many seconds of frames.</summary>
+        public static void Play(float seconds)
+        {
+            for (int i = FramesIn(seconds); i > 0; i--)
+            {
+                Frame();
+            }
+        }
+
         private static void LoadNow()
         {
             string scene = sceneToLoad;
