@@ -110,9 +110,9 @@ public class CameraController : MonoBehaviour
             }
             myCamera.orthographicSize = cameraSize;
         }
-        // The lerp factor uses fixedDeltaTime, so the follow speed per frame does not scale with
-        // frame rate.
-        Vector2 v = Vector2.Lerp(transform.position, targetCameraPoint.transform.position, cameraMoveSpeed * Time.fixedDeltaTime);
+        // The lerp factor scales with the frame's deltaTime, so the follow speed is set per second,
+        // not per frame.
+        Vector2 v = Vector2.Lerp(transform.position, targetCameraPoint.transform.position, cameraMoveSpeed * Time.deltaTime);
         transform.position = new Vector3(v.x, v.y, -10);
 
         UpdateCameraPoint();

@@ -132,11 +132,13 @@ public class TiltController : MonoBehaviour
             moveDirection = 1;
             // The opposite ear fires, matching the turn direction.
             StartLeftEarParticlesystem();
+            StopRightEarParticlesystem();
             PlayEarSound();
         } else if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.LeftArrow))
         {
             moveDirection = -1;
             StartRightEarParticlesystem();
+            StopLeftEarParticlesystem();
             PlayEarSound();
         } else
         {
