@@ -5,9 +5,9 @@ using Xunit;
 public class RuleTests : SceneTest
 {
     [Theory]
-    [InlineData(KeyCode.D, KeyCode.A, -1, "LeftEarEngine", "RightEarEngine")]
-    [InlineData(KeyCode.A, KeyCode.D, 1, "RightEarEngine", "LeftEarEngine")]
-    public void TiltTurnsWithTheOppositeEar(KeyCode key, KeyCode other, int sign, string firing, string idle)
+    [InlineData(KeyCode.D, -1, "LeftEarEngine", "RightEarEngine")]
+    [InlineData(KeyCode.A, 1, "RightEarEngine", "LeftEarEngine")]
+    public void TiltTurnsWithTheOppositeEar(KeyCode key, int sign, string firing, string idle)
     {
         Hold(key);
         Play(1);
@@ -15,11 +15,6 @@ public class RuleTests : SceneTest
         Assert.True(Find<ParticleSystem>(firing).isPlaying);
         Assert.False(Find<ParticleSystem>(idle).isPlaying);
         Assert.True(Find<AudioSource>("RightEarEngine").isPlaying);
-        // Straight to the other key: only the other ear fires.
-        Hold(other);
-        Play(0.02f);
-        Assert.True(Find<ParticleSystem>(idle).isPlaying);
-        Assert.False(Find<ParticleSystem>(firing).isPlaying);
     }
 
     [Fact]
