@@ -39,7 +39,7 @@ public abstract class SceneTest
     protected static float MaxCameraJump(float seconds)
     {
         float max = 0;
-        for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++)
+        for (int i = Engine.FramesIn(seconds); i > 0; i--)
         {
             Vector3 before = Find("Main Camera").transform.position;
             Engine.Frame();

@@ -137,7 +137,8 @@ namespace UnityEngine
             scenes[scene]();
         }
 
-        private static int FramesIn(float seconds)
+        /// <summary>How many frames play in that many seconds.</summary>
+        public static int FramesIn(float seconds)
         {
             return (int)Math.Round(seconds / Time.deltaTime);
         }
