@@ -58,8 +58,7 @@ static string Screen()
 {
     GameObject camera = GameObject.FindGameObjectWithTag("MainCamera");
     Transform ship = GameObject.Find("Ship").transform;
-    string engines = string.Join("+", new[] { "FartEngine", "RightEarEngine", "LeftEarEngine" }
-        .Where(e => ship.Find(e).GetComponent<ParticleSystem>().isPlaying));
+    string engines = string.Join("+", SampleScene.Engines.Where(e => ship.Find(e).GetComponent<ParticleSystem>().isPlaying));
     return string.Format(CultureInfo.InvariantCulture,
         "t={0:0.00} camera=({1:0.00},{2:0.00}) size={3:0.0} endscreen={4} countdown={5} ship=({6:0.00},{7:0.00}) angle={8:0.0} engines={9} wheel={10} launcher={11} light={12:0.00} beacon={13:0.0} screen={14} bombs={15} loads={16}",
         Time.timeSinceLevelLoad, camera.transform.position.x, camera.transform.position.y,

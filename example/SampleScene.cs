@@ -8,6 +8,8 @@ using TMPro;
 public static class SampleScene
 {
     public const string Name = "SampleScene";
+    /// <summary>The ship's engines, each a child with particles and a sound.</summary>
+    public static readonly string[] Engines = { "FartEngine", "RightEarEngine", "LeftEarEngine" };
 
     /// <summary>Registers the scene and loads it, as the player does at launch.</summary>
     public static void Load()
@@ -22,7 +24,7 @@ public static class SampleScene
         ship.AddComponent<Rigidbody2D>();
         ship.AddComponent<Collider2D>();
         ship.AddComponent<TiltController>();
-        foreach (string engine in new[] { "FartEngine", "RightEarEngine", "LeftEarEngine" })
+        foreach (string engine in Engines)
         {
             GameObject child = Child(ship, engine);
             child.AddComponent<ParticleSystem>();
