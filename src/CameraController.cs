@@ -101,12 +101,12 @@ public class CameraController : MonoBehaviour
     {
         // Zoom stops at 20, so for example at size 40 and speed 20 it takes about one second to
         // settle.
-        if (cameraSize > 20f)
+        if (cameraSize > cameraSizeTarget)
         {
             cameraSize -= Time.deltaTime * zoomSpeed;
-            if (cameraSize < 20f)
+            if (cameraSize < cameraSizeTarget)
             {
-                cameraSize = 20f;
+                cameraSize = cameraSizeTarget;
             }
             myCamera.orthographicSize = cameraSize;
         }
