@@ -27,7 +27,7 @@ public class RuleTests : SceneTest
         float spin = Find<Rigidbody2D>("Ship").angularVelocity;
         Play(0.5f);
         Assert.Equal(spin, Find<Rigidbody2D>("Ship").angularVelocity);
-        foreach (string engine in new[] { "FartEngine", "RightEarEngine", "LeftEarEngine" })
+        foreach (string engine in SampleScene.Engines)
         {
             Assert.False(Find<ParticleSystem>(engine).isPlaying);
             Assert.False(Find<AudioSource>(engine).isPlaying);
